@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+[System.Serializable]
+public class Shaker : MonoBehaviour
+{
+  private ObscuredInt gshakeval;
+  public ObscuredInt greqshakeval;
+  public int gmaxshakeval;
+  public PlayMakerFSM galarmfsm;
+  
+  public Shaker () {}
+  
+  public virtual void Start ()
+  {
+  }
+  
+  public virtual void Update ()
+  {  
+  }
+  
+  public virtual void shake ()
+  {
+    int shakecnt = (int)gshakeval;
+    int reqshakeval = (int)greqshakeval;
+    if(shakecnt < reqshakeval) return;
+    int ifvib = UnityEngine.PlayerPrefs.GetInt("vibration", 1);
+    if(ifvib != 0)  UnityEngine.Handheld.Vibrate();
+    shakecnt -= reqshakeval;
+    gshakeval = shakecnt;
+    Single.inst.gameui.updateshakeui((int)gshakeval, gmaxshakeval, (int)greqshakeval);
+    ((PlayMakerFSM)GetComponent(typeof(PlayMakerFSM))).SendEvent("shake");
+    galarmfsm.SendEvent("off");
+  }
+  
+  public virtual void addshake ( int inval )
+  {
+    int cnt = (int)gshakeval; 
+    cnt++;
+    cnt = UnityEngine.Mathf.Min(cnt, gmaxshakeval);
+    gshakeval = cnt;
+    Single.inst.gameui.updateshakeui((int)gshakeval, gmaxshakeval, (int)greqshakeval);
+    if(cnt == gmaxshakeval)  galarmfsm.SendEvent("on");
+  }
+}
