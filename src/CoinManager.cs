@@ -101,11 +101,11 @@ public partial class CoinManager : MonoBehaviour {
 				GetComponent<LoadSaveData>().savegametime();
 				return;
 			}
-			igProcessCnt += iHourDiff * 12;
+			igProcessCnt += iHourDiff * 60;
 			//Minite 비교
-			igProcessCnt += dtNow.Minute / 5;
+			igProcessCnt += dtNow.Minute - igMinite;
 
-			gcoin = Mathf.Min(igProcessCnt, 50); 
+			gcoin = Mathf.Min(igcoinstock + igProcessCnt / 5, 50); 
 			GetComponent<LoadSaveData>().savegametime();
 		}
 
@@ -139,6 +139,19 @@ public partial class CoinManager : MonoBehaviour {
 		igstock += incoin;
 		gdropcoinfsm.FsmVariables.GetFsmInt("coin").Value = igstock;
 		gdropcoinfsm.SendEvent("drop");
+	}
+
+	public virtual void coinfire() {
+		int igstockcoin = gcoin;
+		if(igstockcoin < 1)
+		{
+			gnoticecoin.SetActive(true);
+			return;
+		}
+
+		GameObject go = (GameObject)Instantiate(gcoinPrf, gshootcopos.transform.position, gshootcopos.transform.rotation);
+		go.transform.parent = GetComponent<LoadSaveData>().gsaveroot.transform;
+		onshootcoin();
 	}
 
 	public virtual void onshootcoin() {

@@ -17,4 +17,41 @@ public class ConfirmUI : MonoBehaviour {
 	public virtual void Update () {
 	
 	}
+
+	public virtual void showok(string incontent) {
+		show(incontent, true);
+	}
+
+	public virtual void showyesno(string incontent) {
+		show(incontent, false);
+	}
+
+	public virtual void show(string incontent, bool isok) {
+		gcontent.text = incontent;
+		gok.SetActive(isok);
+		gyes.SetActive(!isok);
+		gno.SetActive(!isok);
+		gameObject.SetActive(true);
+	}
+
+	public virtual void onokclick() {
+		onclose();
+	}
+
+	public virtual void onnoclick() {
+		onclose();
+	}
+
+	//yes면 grunfun을 한번 실행한다.
+	public virtual void onyesclick() {
+		System.Action runfun = grunfun;
+		onclose();
+		if(runfun != null)
+			runfun();
+	}
+
+	public virtual void onclose() {
+		grunfun = null;
+		gameObject.SetActive(false);
+	}
 }

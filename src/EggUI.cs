@@ -40,6 +40,28 @@ public partial class EggUI : MonoBehaviour {
 
 	}
 
+	public virtual void onopen() {
+		gameObject.SetActive(true);
+		updatecount();
+		updatelvupnotice();
+	}
+
+	//Egg 4개가 모두 레벨보다 많으면 스페셜 레벨업 알림을 보여준다.
+	public virtual void updatelvupnotice() {
+		string[] specialary = {"wallup", "gencoinup", "damageup", "coinx2", "winup"};
+		for(int i=0; i<specialary.Length; i++)
+		{
+			int iglvcnt = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(specialary[i]+"level", 0);
+			bool isisup = true;
+			for(int j=0; j<4; j++)
+			{
+				if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("egg"+(i*4+j)+"count", 0) <= iglvcnt)
+					isisup = false;
+			}
+			getitem(specialary[i]).transform.Find("notice").gameObject.SetActive(isisup);
+		}
+	}
+
 	//Egg수량을 가져온다.
 	public virtual void updatecount() {
 

@@ -106,6 +106,26 @@ public class GameUI : MonoBehaviour {
 		inui.text = incoin+"";
 	}
 
+	public virtual void updatelevelui(int inlevel, int inexp, int innextexp)
+	{
+		UILabel inui = glevel.GetComponentInChildren(typeof(UILabel)) as UILabel;
+
+		inui.text = inlevel+"";
+
+		UISlider inslider = glevelbar.GetComponentInChildren(typeof(UISlider)) as UISlider;
+		inslider.value = (float)inexp / innextexp;
+	}
+
+	public virtual void updateshakeui(int inshake, int inmaxshake, int inreqshake)
+	{
+		UILabel inui = gshake.GetComponentInChildren(typeof(UILabel)) as UILabel;
+
+		inui.text = (inshake / inreqshake)+"";
+
+		UISlider inslider = gshake.GetComponentInChildren(typeof(UISlider)) as UISlider;
+		inslider.value = (float)inshake / inmaxshake;
+	}
+
 	public virtual void updategencoinui(int incoin)
 	{
 		UILabel inui = gdropcoinprf.GetComponentInChildren(typeof(UILabel)) as UILabel;

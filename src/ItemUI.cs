@@ -156,6 +156,11 @@ public partial class ItemUI : MonoBehaviour
 		onclose();
 	}
 
+	public void onclose()
+	{
+		gameObject.SetActive( false );
+	}
+
 	/// <summary>
 	/// 2 gems: wall-up for 15.
 	/// </summary>

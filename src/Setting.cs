@@ -24,7 +24,7 @@ public class Setting : MonoBehaviour
       gmusicobj.transform.Find("on").gameObject.SetActive(false);
       gmusicobj.transform.Find("off").gameObject.SetActive(true);
     }
-    int ifsoundon = UnityEngine.PlayerPrefs.GetInt("sound", 1);
+    int ifsoundon = UnityEngine.PlayerPrefs.GetInt("vibration", 1);
     if(ifsoundon != 0) {
       gsoundobj.transform.Find("on").gameObject.SetActive(true);
       gsoundobj.transform.Find("off").gameObject.SetActive(false);
@@ -32,6 +32,12 @@ public class Setting : MonoBehaviour
       gsoundobj.transform.Find("on").gameObject.SetActive(false);
       gsoundobj.transform.Find("off").gameObject.SetActive(true);
     }
+  }
+  
+  public virtual void onopen ()
+  {
+    gameObject.SetActive(true);
+    setup();
   }
   
   public virtual void Update ()

@@ -1,0 +1,28 @@
+// Stand-in for UnityScript's and Boo's runtime libraries (UnityScript.Lang, Boo.Lang), which no
+// package serves: the Array that Single.shufflearray takes, and the namespaces the scripts use.
+using System.Collections.Generic;
+
+namespace UnityScript.Lang
+{
+	public class Array
+	{
+		List<object> glist = new List<object>();
+
+		public int length { get { return glist.Count; } }
+
+		public object this[int index] { get { return glist[index]; } set { glist[index] = value; } }
+
+		public void Push(object value) { glist.Add(value); }
+
+		public object Pop()
+		{
+			object value = glist[glist.Count - 1];
+			glist.RemoveAt(glist.Count - 1);
+			return value;
+		}
+	}
+}
+
+namespace Boo.Lang { }
+
+namespace Boo.Lang.Runtime { }
