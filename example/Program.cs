@@ -3,6 +3,7 @@
 // Arguments: [playerprefs file] [--store 0|1|2] [--offline]
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using UnityEngine;
@@ -72,6 +73,11 @@ public static class Program
 			return;
 		}
 		ParameterInfo[] parameters = method.GetParameters();
+		if (parameters.Length > words.Length - 2)
+		{
+			Console.WriteLine(words[1] + " needs an argument");
+			return;
+		}
 		object[] args = new object[parameters.Length];
 		GameObject obj = words.Length > 2 ? find(words[2]) : null;
 		if (words.Length > 2 && !obj && (args.Length == 0 || parameters[0].ParameterType == typeof(GameObject)))
@@ -79,18 +85,19 @@ public static class Program
 			Console.WriteLine("no object " + words[2]);
 			return;
 		}
-		if (args.Length == 0 && obj)
-			UIButton.current = obj.GetComponent<UIButton>() ?? obj.AddComponent<UIButton>();
-		else if (args.Length == 1)
-			args[0] = parameters[0].ParameterType == typeof(GameObject) ? obj : Convert.ChangeType(words[2], parameters[0].ParameterType, CultureInfo.InvariantCulture);
 		try
 		{
+			if (args.Length == 0 && obj)
+				UIButton.current = obj.GetComponent<UIButton>() ?? obj.AddComponent<UIButton>();
+			else if (args.Length == 1)
+				args[0] = parameters[0].ParameterType == typeof(GameObject) ? obj : Convert.ChangeType(words[2], parameters[0].ParameterType, CultureInfo.InvariantCulture);
 			IEnumerator routine = method.Invoke(script, args) as IEnumerator;
 			if (routine != null) ((MonoBehaviour)script).StartCoroutine(routine);
 		}
-		catch (TargetInvocationException e)
+		catch (Exception e)
 		{
-			Console.WriteLine(words[0] + "." + words[1] + ": " + e.InnerException);
+			e = e.InnerException ?? e;
+			Console.WriteLine(words[0] + "." + words[1] + ": " + e.GetType().Name + ": " + e.Message);
 		}
 	}
 
@@ -110,11 +117,19 @@ public static class Program
 		return t.parent == null ? t.name : path(t.parent) + "/" + t.name;
 	}
 
-	// each active label, slider, FSM and music source, by the path of its object
+	// each active label, slider, FSM and music source, by the path of its object, then the field
 	static void show()
 	{
 		foreach (GameObject go in Engine.gobjects.ToArray())
 			if (go.transform.parent == null) show(go.transform);
+		GameObject field = GameObject.Find("field");
+		if (!field) return;
+		SortedDictionary<string, int> kinds = new SortedDictionary<string, int>();
+		foreach (Transform t in field.transform)
+			kinds[t.name] = kinds.ContainsKey(t.name) ? kinds[t.name] + 1 : 1;
+		string line = "field:";
+		foreach (KeyValuePair<string, int> kind in kinds) line += " " + kind.Value + " " + kind.Key;
+		Console.WriteLine(line);
 	}
 
 	static void show(Transform t)

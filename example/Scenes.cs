@@ -109,7 +109,7 @@ public static class Scenes
 		{
 			GameObject grp = eggui.gegggrpary[i] = obj("group" + i, eggui.gameObject);
 			for (int j = 0; j < 4; j++) button("egg" + (i * 4 + j), grp);
-			obj("notice", button(specialary[i], grp)).SetActive(false);
+			label("notice", button(specialary[i], grp)).SetActive(false);
 		}
 		eggui.gameObject.SetActive(false);
 

@@ -363,6 +363,7 @@ namespace UnityEngine
 			string level = gloadlevel;
 			gloadlevel = null;
 			loadscene(level);
+			frame();
 		}
 
 		public static void run(float seconds)
@@ -404,7 +405,15 @@ namespace UnityEngine
 
 		internal static void resume(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (!routine.MoveNext()) return;
+			try
+			{
+				if (!routine.MoveNext()) return;
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine(owner.name + ": " + e.GetType().Name + ": " + e.Message);
+				return;
+			}
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
 			gcoroutines.Add(Tuple.Create(owner, routine, Time.time + (wait == null ? 0 : wait.gseconds), gframe));
 		}
@@ -443,7 +452,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Console.WriteLine(comp.name + "." + method + ": " + e.InnerException);
+				Console.WriteLine(comp.name + "." + method + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
 			}
 		}
 	}
