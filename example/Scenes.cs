@@ -35,6 +35,16 @@ public static class Scenes
 		return obj(name, parent).AddComponent<T>();
 	}
 
+	// an FSM holding the variables that the scripts read from it; the times are floats
+	static PlayMakerFSM fsm(string name, GameObject parent, params string[] variables)
+	{
+		PlayMakerFSM fsm = add<PlayMakerFSM>(name, parent);
+		foreach (string v in variables)
+			if (v.EndsWith("time")) fsm.FsmVariables.GetFsmFloat(v);
+			else fsm.FsmVariables.GetFsmInt(v);
+		return fsm;
+	}
+
 	static GameObject label(string name, GameObject parent, string text = "")
 	{
 		GameObject go = obj(name, parent);
@@ -150,11 +160,11 @@ public static class Scenes
 		coinmng.gnoticecoin.SetActive(false);
 		coinmng.gshootcopos = obj("shootcopos", co);
 		coinmng.gshootcopos.transform.position = new Vector3(0, 5, 0);
-		coinmng.gshootcofsm = add<PlayMakerFSM>("shootcofsm", co);
-		coinmng.gdropcoinfsm = add<PlayMakerFSM>("dropcoinfsm", co);
-		coinmng.ggencoinfsm = add<PlayMakerFSM>("gencoinfsm", co);
-		coinmng.ggencoinupfsm = add<PlayMakerFSM>("gencoinupfsm", co);
-		coinmng.gchkcoinshtfsm = add<PlayMakerFSM>("chkcoinshtfsm", co);
+		coinmng.gshootcofsm = fsm("shootcofsm", co);
+		coinmng.gdropcoinfsm = fsm("dropcoinfsm", co, "coin");
+		coinmng.ggencoinfsm = fsm("gencoinfsm", co, "gencoin");
+		coinmng.ggencoinupfsm = fsm("gencoinupfsm", co, "uptime");
+		coinmng.gchkcoinshtfsm = fsm("chkcoinshtfsm", co);
 
 		LoadSaveData loadsavedata = co.AddComponent<LoadSaveData>();
 		loadsavedata.gsaveroot = obj("field", null);
@@ -175,42 +185,42 @@ public static class Scenes
 
 		GemManager gemmng = single.gemmng = add<GemManager>("GemManager", null);
 		gemmng.gmaxgem = 9999;
-		gemmng.gemfsm = add<PlayMakerFSM>("gemfsm", gemmng.gameObject);
+		gemmng.gemfsm = fsm("gemfsm", gemmng.gameObject);
 
 		Stage stage = single.stage = add<Stage>("Stage", null);
 		GameObject st = stage.gameObject;
-		stage.gwallfsm = add<PlayMakerFSM>("wallfsm", st);
-		stage.gdozerfsm = add<PlayMakerFSM>("dozerfsm", st);
-		stage.gdmgupfsm = add<PlayMakerFSM>("dmgupfsm", st);
-		stage.gregencoinfsm = add<PlayMakerFSM>("regencoinfsm", st);
-		stage.gregengiftfsm = add<PlayMakerFSM>("regengiftfsm", st);
-		stage.gprize2fsm = add<PlayMakerFSM>("prize2fsm", st);
+		stage.gwallfsm = fsm("wallfsm", st, "waittime");
+		stage.gdozerfsm = fsm("dozerfsm", st);
+		stage.gdmgupfsm = fsm("dmgupfsm", st, "uptime");
+		stage.gregencoinfsm = fsm("regencoinfsm", st, "time");
+		stage.gregengiftfsm = fsm("regengiftfsm", st, "time");
+		stage.gprize2fsm = fsm("prize2fsm", st);
 		Level level = single.level = st.AddComponent<Level>();
 		level.gmaxlevel = 200;
-		level.gcovbeltfsm = add<PlayMakerFSM>("covbeltfsm", st);
+		level.gcovbeltfsm = fsm("covbeltfsm", st, "gamelevel");
 		st.AddComponent<GooglePlus>();
 
 		SlotMachine slotmachine = single.slotmachine = add<SlotMachine>("SlotMachine", null);
 		GameObject sm = slotmachine.gameObject;
 		slotmachine.gslotmach = add<SWP_SlotMachine>("reels", sm);
 		slotmachine.gslotmach.AllReels = new SWP_Reel[] { new SWP_Reel(), new SWP_Reel(), new SWP_Reel() };
-		slotmachine.gslotmacfsm = add<PlayMakerFSM>("slotmacfsm", sm);
-		slotmachine.gwinupfsm = add<PlayMakerFSM>("winupfsm", sm);
-		slotmachine.gprizefsm = add<PlayMakerFSM>("prizefsm", sm);
+		slotmachine.gslotmacfsm = fsm("slotmacfsm", sm, "winval");
+		slotmachine.gwinupfsm = fsm("winupfsm", sm, "winval", "uptime");
+		slotmachine.gprizefsm = fsm("prizefsm", sm, "num");
 
 		SucZone suczone = single.suczone = add<SucZone>("SucZone", null);
-		suczone.gcoinx2fsm = add<PlayMakerFSM>("coinx2fsm", suczone.gameObject);
+		suczone.gcoinx2fsm = fsm("coinx2fsm", suczone.gameObject, "value", "uptime");
 		suczone.gcoinx2fsm.FsmVariables.GetFsmInt("value").Value = 1;
 
 		Shaker shaker = single.shaker = add<Shaker>("Shaker", null);
 		shaker.gameObject.AddComponent<PlayMakerFSM>();
-		shaker.galarmfsm = add<PlayMakerFSM>("alarmfsm", shaker.gameObject);
+		shaker.galarmfsm = fsm("alarmfsm", shaker.gameObject);
 		shaker.gmaxshakeval = 50;
 		shaker.greqshakeval = 10;
 
 		GiftBox giftbox = add<GiftBox>("GiftBox", null);
 		giftbox.noticegiftbox = obj("noticegiftbox", giftbox.gameObject);
-		giftbox.giftfsm = add<PlayMakerFSM>("giftfsm", giftbox.gameObject);
+		giftbox.giftfsm = fsm("giftfsm", giftbox.gameObject);
 
 		Sound sound = single.sound = add<Sound>("Sound", null);
 		sound.gmusic = add<AudioSource>("music", sound.gameObject);
@@ -226,7 +236,7 @@ public static class Scenes
 		single.nstore = add<NStore>("NStore", null);
 		add<Spawn>("Spawn", null);
 
-		PlayMakerFSM monster = add<PlayMakerFSM>("monster", null);
+		PlayMakerFSM monster = fsm("monster", null, "hp");
 		monster.FsmVariables.GetFsmInt("hp").Value = 100;
 		obj("noticeroot", monster.gameObject).transform.position = new Vector3(3, 2, 0);
 		HpBar hpbar = add<HpBar>("hpbar", monster.gameObject);

@@ -93,6 +93,7 @@ public class AndroidInAppPurchaseManager : EventDispatcher
 
 	public void retrieveProducDetails()
 	{
+		Debug.Log("google play billing: product details");
 		inventory.products.Clear();
 		foreach (string sku in gskus)
 			inventory.products.Add(new GoogleProductTemplate { SKU = sku, price = testprices.ContainsKey(sku) ? testprices[sku] : "" });
@@ -137,9 +138,17 @@ public class GooglePlayManager : EventDispatcher
 {
 	public static bool IsLeaderboardsDataLoaded { get { return false; } }
 
-	public void LoadLeaderBoards() { dispatch("leaderboards_loaded", new GooglePlayResult()); }
+	public void LoadLeaderBoards()
+	{
+		Debug.Log("google play: leaderboards not loaded, not signed in");
+		dispatch("leaderboards_loaded", new GooglePlayResult());
+	}
 
-	public void SubmitScoreById(string leaderboardId, long score) { dispatch("score_submited", new GooglePlayResult()); }
+	public void SubmitScoreById(string leaderboardId, long score)
+	{
+		Debug.Log("google play: score " + score + " not submitted, not signed in");
+		dispatch("score_submited", new GooglePlayResult());
+	}
 
 	public void ShowLeaderBoardsUI() { Debug.Log("google play: leaderboards"); }
 }

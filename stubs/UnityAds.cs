@@ -22,7 +22,11 @@ namespace UnityEngine.Advertisements
 
 		public static void Initialize(string appId, bool testMode) { }
 
-		public static bool IsReady(string zoneId) { return testready; }
+		public static bool IsReady(string zoneId)
+		{
+			if (!testready) Debug.Log("unity ads: no video ready");
+			return testready;
+		}
 
 		public static void Show(string zoneId, ShowOptions options)
 		{

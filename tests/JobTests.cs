@@ -12,6 +12,7 @@ public class JobTests : GameTest
 		Environment.SetEnvironmentVariable("LANG", "ko_KR.UTF-8");
 		load("title");
 		Assert.Equal("Korea", Localization.language);
+		Assert.Equal(1, PlayerPrefs.GetInt("language"));
 		Assert.Contains("dialog: " + get("quit"), cmd("key escape"));
 		cmd("dialog yes");
 		Assert.True(Engine.gisquit);
@@ -205,6 +206,8 @@ public class JobTests : GameTest
 		cmd("GiftBox ongiftcoinresult 30");
 		Assert.Equal(string.Format(get("earncoin"), 30), dialog);
 		Assert.Equal(130, coins);
+		cmd("GiftBox ongiftgemresult 5");
+		Assert.Equal(5, gems);
 	}
 
 	[Fact]

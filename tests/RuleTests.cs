@@ -64,7 +64,8 @@ public class RuleTests : GameTest
 		string today = now.Year + ":" + now.Month + ":" + now.Day + ":";
 		Assert.Equal(40, refill(40, ""));
 		Assert.Equal(60, refill(60, "2000:1:1:0:0"));
-		Assert.Equal(50, refill(10, "2000:1:1:0:0"));
+		DateTime yesterday = now.AddDays(-1);
+		Assert.Equal(50, refill(10, yesterday.Year + ":" + yesterday.Month + ":" + yesterday.Day + ":" + yesterday.Hour + ":" + yesterday.Minute));
 		Assert.Equal(Math.Min(40 + minutes / 5, 50), refill(40, today + saved.Hour + ":" + saved.Minute));
 		Assert.Equal(40, refill(40, today + "24:0"));
 	}
@@ -156,8 +157,8 @@ public class RuleTests : GameTest
 		Scenes.gstoretype = 1;
 		load("game");
 		cmd("GemShopUI updategemprice");
-		Assert.Equal("900", text(s.gemshopui.ggemitemary[0].transform.Find("money").gameObject));
-		Assert.Equal("5900", text(s.gemshopui.ggemitemary[5].transform.Find("money").gameObject));
+		for (int i = 0; i < 6; i++)
+			Assert.Equal((i * 1000 + 900).ToString(), text(s.gemshopui.ggemitemary[i].transform.Find("money").gameObject));
 		Scenes.gstoretype = 0;
 		load("game");
 		SA_Singleton<AndroidInAppPurchaseManager>.instance.testprices["gem_3"] = "$3.99";
@@ -192,9 +193,11 @@ public class RuleTests : GameTest
 	public void A_lose_stops_three_different_reels_and_pays_nothing()
 	{
 		load("game");
+		SWP_Reel[] reels = s.slotmachine.gslotmach.AllReels;
+		foreach (SWP_Reel reel in reels) reel.FixedReelValue = 8;
 		cmd("SlotMachine onresult 8");
 		string stop = cmd("wait 2");
-		SWP_Reel[] reels = s.slotmachine.gslotmach.AllReels;
+		Assert.All(reels, reel => Assert.InRange(reel.FixedReelValue, 0, 7));
 		Assert.Equal(3, new System.Collections.Generic.HashSet<int> { reels[0].FixedReelValue, reels[1].FixedReelValue, reels[2].FixedReelValue }.Count);
 		Assert.DoesNotContain("sound: win", stop);
 	}
