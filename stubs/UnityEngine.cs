@@ -26,9 +26,10 @@ namespace UnityEngine
 		// copies the object with its children and components; their Awake runs at once
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
+			bool loading = Engine.gloading;
 			Engine.gloading = true;
 			GameObject go = ((GameObject)original).copy(null);
-			Engine.gloading = false;
+			Engine.gloading = loading;
 			go.name = original.name + "(Clone)";
 			go.transform.position = position;
 			go.transform.rotation = rotation;
@@ -168,13 +169,11 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Quaternion
 	{
 		public float x, y, z, w;
-		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
 	}
 
 	// the renderer is not rebuilt: both mappings give the point back

@@ -77,7 +77,7 @@ public class RuleTests : GameTest
 		LoadSaveData data = s.coinmng.GetComponent<LoadSaveData>();
 		GameObject[] kinds = { data.gcoinprfary[1], data.gcoinprfary[2], data.gcoinprfary[3], data.gstarprfary[0], data.gstarprfary[1], data.gstarprfary[2], data.ggemprf, data.geggprfary[13] };
 		for (int i = 0; i < kinds.Length; i++)
-			((GameObject)UnityEngine.Object.Instantiate(kinds[i], new Vector3(i, 1, 0), Quaternion.identity)).transform.parent = field.transform;
+			((GameObject)UnityEngine.Object.Instantiate(kinds[i], new Vector3(i, 1, 0), new Quaternion())).transform.parent = field.transform;
 		data.save();
 		Assert.Equal(5, PlayerPrefs.GetInt("spawncoincount"));
 		Assert.Equal(1, PlayerPrefs.GetInt("spawneggcount13"));
