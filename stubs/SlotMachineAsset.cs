@@ -24,7 +24,7 @@ public class SWP_SlotMachine : MonoBehaviour
 
 	void Update()
 	{
-		if (!IsSpinning || Time.time < gstoptime - Engine.step / 2) return;
+		if (!IsSpinning || Time.time < gstoptime) return;
 		IsSpinning = false;
 		Debug.Log("slot machine: " + AllReels[0].FixedReelValue + " " + AllReels[1].FixedReelValue + " " + AllReels[2].FixedReelValue);
 		OnReelsFinished(gameObject);

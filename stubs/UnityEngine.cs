@@ -322,7 +322,8 @@ namespace UnityEngine
 	/// </summary>
 	public static class Engine
 	{
-		public const float step = 0.05f;
+		// a power of two, so that game times add up without rounding
+		public const float step = 1f / 32;
 		public static readonly List<GameObject> gobjects = new List<GameObject>();
 		public static Action<string> gbuildscene;
 		public static bool gisquit;
@@ -355,9 +356,9 @@ namespace UnityEngine
 				if (comp.gstarted && comp) call(comp, "Update");
 			foreach (var co in gcoroutines.ToArray())
 				if (!co.Item1) gcoroutines.Remove(co);
-				else if (co.Item4 < gframe && Time.time >= co.Item3 - step / 2) { gcoroutines.Remove(co); resume(co.Item1, co.Item2); }
+				else if (co.Item4 < gframe && Time.time >= co.Item3) { gcoroutines.Remove(co); resume(co.Item1, co.Item2); }
 			foreach (var d in gdestroys.ToArray())
-				if (Time.time >= d.Item2 - step / 2) { gdestroys.Remove(d); kill(d.Item1); }
+				if (Time.time >= d.Item2) { gdestroys.Remove(d); kill(d.Item1); }
 			if (gloadlevel == null) return;
 			string level = gloadlevel;
 			gloadlevel = null;
@@ -367,7 +368,7 @@ namespace UnityEngine
 
 		public static void run(float seconds)
 		{
-			for (float end = Time.time + seconds - step / 2; Time.time < end; ) frame();
+			for (float end = Time.time + seconds; Time.time < end; ) frame();
 		}
 
 		// the key is released on the next frame
