@@ -56,8 +56,8 @@ public static class Program
 	{
 		Type type = typeof(Single).Assembly.GetType(words[0]);
 		Component script = null;
-		foreach (GameObject go in Engine.gobjects)
-			if (type != null && typeof(MonoBehaviour).IsAssignableFrom(type))
+		if (type != null && typeof(MonoBehaviour).IsAssignableFrom(type))
+			foreach (GameObject go in Engine.gobjects)
 				script = script ?? go.GetComponent(type);
 		if (!script)
 		{
@@ -142,9 +142,9 @@ public static class Program
 		AudioSource audio = t.GetComponent<AudioSource>();
 		if (label && label.text != "") line += " \"" + label.text + "\"";
 		if (slider) line += " [" + slider.value.ToString("0.00", CultureInfo.InvariantCulture) + "]";
-		if (fsm && fsm.ActiveStateName != "") line += " state " + fsm.ActiveStateName;
 		if (fsm)
 		{
+			if (fsm.ActiveStateName != "") line += " state " + fsm.ActiveStateName;
 			foreach (var v in fsm.FsmVariables.gints) line += " " + v.Key + "=" + v.Value.Value;
 			foreach (var v in fsm.FsmVariables.gfloats) line += " " + v.Key + "=" + v.Value.Value;
 		}
