@@ -170,7 +170,7 @@ public partial class CoinManager : MonoBehaviour {
 
 	public virtual void addcoin(int incoinval) {
 		int igstockcoin = gcoin;
-		if(igstockcoin >= gmaxcoin)
+		if(igstockcoin >= gmaxcoin && incoinval > 0)
 			return;
 		igstockcoin += incoinval;
 		gcoin = igstockcoin;

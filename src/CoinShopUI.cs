@@ -18,6 +18,11 @@ public class CoinShopUI : MonoBehaviour {
 	public virtual void oncoinclick() {
 		string igname = UIButton.current.gameObject.name;
 		int igstockgem = Single.inst.gemmng.ggem;
+		if(Single.inst.coinmng.gcoin >= Single.inst.coinmng.gmaxcoin)
+		{
+			Single.inst.confirmui.showok(Localization.Get("maxcoin"));
+			return;
+		}
 
 		if(igname=="coin0")
 		{

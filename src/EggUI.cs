@@ -218,7 +218,11 @@ public partial class EggUI : MonoBehaviour {
 		
 		//Egg : 갯수
 		int iggcnt = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(inname+"count", 0);
-		if(iggcnt != 0)
+		if(iggcnt != 0 && Single.inst.coinmng.gcoin >= Single.inst.coinmng.gmaxcoin)
+		{
+			Single.inst.confirmui.showok(Localization.Get("maxcoin"));
+		}
+		else if(iggcnt != 0)
 		{
 			gselectobj = UIButton.current.gameObject;
 			Single.inst.confirmui.grunfun = sellegg;

@@ -23,7 +23,7 @@ public class GemManager : MonoBehaviour {
 
 	public virtual void addgem(int val) {
 		int igstockgem = ggem;
-		if(igstockgem >= gmaxgem)
+		if(igstockgem >= gmaxgem && val > 0)
 			return;
 		
 		igstockgem += val;

@@ -218,10 +218,9 @@ public class LoadSaveData : MonoBehaviour {
             tmpgemcount = PlayerPrefs.GetInt(savestr);
             for (int j = 0; j < tmpgemcount; j = j + 1)
             {
-                // The key joins the egg index and the per-index counter with no separator. For
-                // example index 3, item 4 gives "spawnegg34", which is the same shape saveegg
-                // writes.
-                savestr = ("spawnegg" + i + j);
+                // The key joins the egg index and the per-index counter with "_". For example
+                // index 3, item 4 gives "spawnegg3_4", which is the same shape saveegg writes.
+                savestr = ("spawnegg" + i + "_" + j);
                 argtemp = PlayerPrefs.GetString(savestr);
                 if (argtemp.Length != 0)
                 {
@@ -520,9 +519,9 @@ public class LoadSaveData : MonoBehaviour {
 	    if(child.gameObject.name.Contains("19")) tmpindex = 19;
 	
 	    tmpcnt = eggarycnt[tmpindex];
-	    // Same key shape as loaddataegg reads: the egg index followed directly by the count, for
-	    // example index 7, first item gives "spawnegg70".
-	    savestr = ("spawnegg" + tmpindex + tmpcnt);
+	    // Same key shape as loaddataegg reads: the egg index, "_" and the count, for example
+	    // index 7, first item gives "spawnegg7_0".
+	    savestr = ("spawnegg" + tmpindex + "_" + tmpcnt);
 	    argtemp = (child.position.x + ":" + child.position.y + ":" + child.position.z);
 	    argtemp = argtemp + (":" + child.rotation.x + ":" + child.rotation.y + ":" + child.rotation.z + ":" + child.rotation.w);
 	    PlayerPrefs.SetString(savestr, argtemp);

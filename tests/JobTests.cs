@@ -55,6 +55,7 @@ public class JobTests : GameTest
 	public void Holding_fire_throws_a_coin_each_half_second_while_coins_last()
 	{
 		load("game");
+		s.coinmng.gmaxcoin = 100;
 		cmd("CoinManager oncoinfiredown");
 		cmd("wait 2");
 		cmd("CoinManager oncoinfireup");
@@ -148,6 +149,11 @@ public class JobTests : GameTest
 		cmd("CoinShopUI oncoinclick coin0");
 		Assert.Equal(get("nogem"), dialog);
 		Assert.Equal(550, coins);
+		s.coinmng.gmaxcoin = 550;
+		s.gemmng.addgem(10);
+		cmd("CoinShopUI oncoinclick coin0");
+		Assert.Equal(get("maxcoin"), dialog);
+		Assert.Equal(10, gems);
 	}
 
 	[Fact]
@@ -191,6 +197,9 @@ public class JobTests : GameTest
 		Assert.Equal(1, prefs("egg4count"));
 		Assert.Equal(110, coins);
 		Assert.Equal("X1", text(s.eggui.getitem("egg4")));
+		s.coinmng.gmaxcoin = 110;
+		cmd("EggUI oneggclick egg4");
+		Assert.Equal(get("maxcoin"), dialog);
 	}
 
 	[Fact]
@@ -199,6 +208,7 @@ public class JobTests : GameTest
 		load("game");
 		cmd("GiftBox onadclick");
 		Assert.Equal(get("watchvideofail"), dialog);
+		s.gemmng.gmaxgem = 1;
 		s.gemmng.addgem(1);
 		cmd("GiftBox ongemclick");
 		Assert.Equal(0, gems);

@@ -78,11 +78,17 @@ public class RuleTests : GameTest
 		GameObject[] kinds = { data.gcoinprfary[1], data.gcoinprfary[2], data.gcoinprfary[3], data.gstarprfary[0], data.gstarprfary[1], data.gstarprfary[2], data.ggemprf, data.geggprfary[13] };
 		for (int i = 0; i < kinds.Length; i++)
 			((GameObject)UnityEngine.Object.Instantiate(kinds[i], new Vector3(i, 1, 0), new Quaternion())).transform.parent = field.transform;
+		for (int i = 0; i < 12; i++)
+			((GameObject)UnityEngine.Object.Instantiate(data.geggprfary[i < 11 ? 1 : 11], new Vector3(10 + i, 1, 0), new Quaternion())).transform.parent = field.transform;
 		data.save();
 		Assert.Equal(5, PlayerPrefs.GetInt("spawncoincount"));
 		Assert.Equal(1, PlayerPrefs.GetInt("spawneggcount13"));
 		load("game");
 		Assert.Equal(5, count(field, "coin(Clone)"));
+		Assert.Equal(11, count(field, "egg1(Clone)"));
+		float lastegg1 = 0;
+		foreach (Transform t in field.transform) if (t.name == "egg1(Clone)") lastegg1 = t.position.x;
+		Assert.Equal(20, lastegg1);
 		for (int i = 0; i < kinds.Length; i++)
 			Assert.Equal(i, field.transform.Find(kinds[i].name + "(Clone)").position.x);
 		Assert.Equal("egg13", field.transform.Find("egg13(Clone)").GetComponent<Egg>().eggid);
