@@ -6,10 +6,6 @@ public class Admob : MonoBehaviour
 {
 	public bool gisadsready;
 
-	public Admob()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// The banner stays through the game; MenuUI hides it by the id kept here.

@@ -10,7 +10,4 @@ public class Group
 	public GameObject[] objects;
 	public bool frozen;
 	public bool hidden;
-	public Group()
-	{
-	}
 }

@@ -4,8 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class MenuUI : MonoBehaviour
 {
-  public MenuUI () {}
-
   public virtual void Start ()
   {
   }

@@ -6,8 +6,6 @@ public class NStore : MonoBehaviour
 {
   public System.Action gresultgemconsume;
   
-  public NStore () {}
-
   public virtual void Start ()
   {
     if(Single.inst.gemshopui.gstoretype == 2) {

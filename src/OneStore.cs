@@ -6,8 +6,6 @@ public class OneStore : MonoBehaviour
 {
   public System.Action gresultgemconsume;
   
-  public OneStore () {}
-  
   public virtual void Start ()
   {
     if(Single.inst.gemshopui.gstoretype == 1)

@@ -7,8 +7,6 @@ public class Setting : MonoBehaviour
   public GameObject gmusicobj;
   public GameObject gsoundobj;
   
-  public Setting () {}
-
   public virtual void Start ()
   {
     setup();

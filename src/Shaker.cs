@@ -10,8 +10,6 @@ public class Shaker : MonoBehaviour
   public int gmaxshakeval;
   public PlayMakerFSM galarmfsm;
   
-  public Shaker () {}
-  
   public virtual void Start ()
   {
   }

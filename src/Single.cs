@@ -48,5 +48,4 @@ public class Single : MonoBehaviour
         }
         return inary;
     }
-    public void Main() {}
 }

@@ -14,8 +14,6 @@ public class SlotMachine : MonoBehaviour
   WINTYPE gwintype;
   int gspinnum;
   
-  public SlotMachine () {}
-  
   public virtual void Start ()
   {
     gslotmach.OnReelsFinished += onreelfinish;

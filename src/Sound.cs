@@ -7,8 +7,6 @@ public class Sound : MonoBehaviour
   public AudioSource gmusic;
   public AudioClip[] gsound;
   
-  public Sound () {}
-  
   public virtual void Start ()
   {
     playmusic();

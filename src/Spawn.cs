@@ -4,8 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class Spawn : MonoBehaviour
 {
-  public Spawn () {}
-  
   public virtual void Start ()
   {
   }

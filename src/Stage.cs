@@ -15,8 +15,6 @@ public class Stage : MonoBehaviour
   bool gisnoticeconnect;
   AndroidDialog gdialog;
   
-  public Stage () {}
-  
   public virtual void Awake ()
   {
     setuplanguage();

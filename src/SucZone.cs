@@ -11,9 +11,6 @@ public class SucZone : MonoBehaviour
 	/// PlayMaker FSM holding the coin multiplier "value" and its timer "uptime".
 	/// </summary>
 	public PlayMakerFSM gcoinx2fsm;
-	public SucZone()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -107,9 +104,5 @@ public class SucZone : MonoBehaviour
 		yield return new WaitForSeconds(1.5f);
 		Single.inst.gemmng.addgem(1);
 		(Single.inst.stage.GetComponent(typeof(Level)) as Level).addexp(1);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

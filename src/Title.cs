@@ -9,9 +9,6 @@ public class Title : MonoBehaviour
 	public GameObject gnoticeobj;
 	public GameObject gloadingobj;
 	AndroidDialog gdialog;
-	public Title()
-	{
-	}
 
 	public virtual void Awake()
 	{
@@ -98,9 +95,5 @@ public class Title : MonoBehaviour
 				Localization.language = "English";
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }
