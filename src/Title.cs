@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 using UnionAssets.FLE;
 
 [System.Serializable]

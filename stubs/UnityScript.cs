@@ -1,5 +1,5 @@
-// Stand-in for UnityScript's and Boo's runtime libraries (UnityScript.Lang, Boo.Lang), which no
-// package serves: the Array that Single.shufflearray takes, and the namespaces the scripts use.
+// Stand-in for UnityScript's runtime library (UnityScript.Lang), which no package serves: the
+// Array that Single.shufflearray takes.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -22,7 +22,3 @@ namespace UnityScript.Lang
 		}
 	}
 }
-
-namespace Boo.Lang { }
-
-namespace Boo.Lang.Runtime { }
