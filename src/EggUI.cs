@@ -126,7 +126,7 @@ public partial class EggUI : MonoBehaviour {
 			igeggstkidx = 8;
 			break;
 		case "coinx2":
-			igeggstkidx = (12);
+			igeggstkidx = 12;
 			break;
 		case "winup":
 			igeggstkidx = 16;
@@ -162,7 +162,7 @@ public partial class EggUI : MonoBehaviour {
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("egg"+(igeggstkidx+1 )+"count",igcnt2);
 			igcnt3-=iglvcnt;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("egg"+(igeggstkidx+2 )+"count",igcnt3);
-			igcnt4-=(iglvcnt);
+			igcnt4-=iglvcnt;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("egg"+(igeggstkidx+3 )+"count",igcnt4);
 
 			//리스트에 업데이트

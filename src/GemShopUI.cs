@@ -30,8 +30,8 @@ public class GemShopUI : MonoBehaviour
 		int     lcoin;
 		int     lgem;
 
-		lcoin = (int)(Single.inst.coinmng.gcoin);
-		lgem = (int)(Single.inst.gemmng.ggem);
+		lcoin = Single.inst.coinmng.gcoin;
+		lgem = Single.inst.gemmng.ggem;
 		((UILabel)gcoin.GetComponentInChildren(typeof(UILabel))).text = lcoin.ToString();
 		((UILabel)ggem.GetComponentInChildren(typeof(UILabel))).text = lgem.ToString();
 	}

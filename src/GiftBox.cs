@@ -69,7 +69,7 @@ public class GiftBox : MonoBehaviour
 	{
 		int	lval;
 		
-		lval = (int)Single.inst.gemmng.ggem;
+		lval = Single.inst.gemmng.ggem;
 		
 		if( lval > 0 )
 		{

@@ -41,7 +41,7 @@ public class GooglePlus : MonoBehaviour
 		GooglePlayResult result = e.data as GooglePlayResult;
 		if(result.isSuccess) 
 		{
-			lscore = (int)Single.inst.coinmng.gcoin;
+			lscore = Single.inst.coinmng.gcoin;
 			SA_Singleton<GooglePlayManager>.instance.SubmitScoreById( "YOUR_LEADERBOARD_ID", lscore );
 		}
 	}

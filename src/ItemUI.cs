@@ -26,7 +26,7 @@ public partial class ItemUI : MonoBehaviour
 
 		lval = 3;
 
-		lgem = (int)Single.inst.gemmng.ggem;
+		lgem = Single.inst.gemmng.ggem;
 		lgemloss = lgem - lval;
 		
 		if( lgemloss >= 0 )
@@ -54,7 +54,7 @@ public partial class ItemUI : MonoBehaviour
 		
 		lval = 2;
 		
-		lgem = (int)Single.inst.gemmng.ggem;
+		lgem = Single.inst.gemmng.ggem;
 		lgemloss = lgem - lval;
 		
 		if( lgemloss >= 0 )
@@ -82,7 +82,7 @@ public partial class ItemUI : MonoBehaviour
 		
 		lval = 5;
 		
-		lgem = (int)Single.inst.gemmng.ggem;
+		lgem = Single.inst.gemmng.ggem;
 		lgemloss = lgem - lval;
 		
 		if( lgemloss >= 0 )
@@ -110,7 +110,7 @@ public partial class ItemUI : MonoBehaviour
 		
 		lval = 4;
 		
-		lgem = (int)Single.inst.gemmng.ggem;
+		lgem = Single.inst.gemmng.ggem;
 		lgemloss = lgem - lval;
 
 		if( lgemloss >= 0 )
@@ -139,7 +139,7 @@ public partial class ItemUI : MonoBehaviour
 		lval = 6;
 		
 		
-		lgem = (int)Single.inst.gemmng.ggem;
+		lgem = Single.inst.gemmng.ggem;
 		lgemloss = lgem - lval;
 		
 
@@ -172,7 +172,7 @@ public partial class ItemUI : MonoBehaviour
 		
 		lval = 2;
 		
-		lgem = (int)Single.inst.gemmng.ggem;
+		lgem = Single.inst.gemmng.ggem;
 		lgemloss = lgem - lval;
 		
 		if( lgemloss >= 0 )

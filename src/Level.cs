@@ -22,7 +22,7 @@ public class Level : MonoBehaviour {
     glevel = ObscuredPrefs.GetInt( "level", 0 );
     gexp = ObscuredPrefs.GetInt( "exp", 0 );
 
-    int level = (int)glevel;
+    int level = glevel;
     gnextexp = leveltoexp( level + 1 );
   }
 
@@ -48,8 +48,8 @@ public class Level : MonoBehaviour {
     int reqexp;
     int giveexp;
 
-    level = (int)glevel;
-    exp = (int)gexp;
+    level = glevel;
+    exp = gexp;
     reqexp = leveltoexp( level + 1 ); //update할때는 +1
     giveexp = reqexp - exp + 1;
     addexp( giveexp );
@@ -79,7 +79,7 @@ public class Level : MonoBehaviour {
     int level;
     int retval = 0;
 
-    level = (int)glevel;
+    level = glevel;
 
     if( level >= 5 && level < 15 )
       retval = 1;
@@ -124,14 +124,14 @@ public class Level : MonoBehaviour {
     int exp;
     int nextexp;
 
-    level = (int)glevel;
+    level = glevel;
 
     if( level >= gmaxlevel )
       return;		//max level
 
-    exp = (int)gexp;
+    exp = gexp;
     exp = exp + inval;
-    nextexp = (int)gnextexp;
+    nextexp = gnextexp;
 
     if( exp >= nextexp )
     {

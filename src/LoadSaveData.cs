@@ -58,9 +58,9 @@ public class LoadSaveData : MonoBehaviour {
         {
             // Level, experience and coins go through ObscuredPrefs, but pickup layouts use plain
             // PlayerPrefs, so the two families of keys must be read back through the matching API.
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("level", (int)Single.inst.level.glevel);
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("exp", (int)Single.inst.level.gexp);
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("coin", (int)Single.inst.coinmng.gcoin);
+            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("level", Single.inst.level.glevel);
+            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("exp", Single.inst.level.gexp);
+            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("coin", Single.inst.coinmng.gcoin);
             // The game time is written before the pickup layout, together with level, exp and
             // coin, on every save that isn't skipped.
             savegametime();

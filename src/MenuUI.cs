@@ -35,8 +35,8 @@ public class MenuUI : MonoBehaviour
     ((GooglePlus)Single.inst.stage.GetComponent(typeof(GooglePlus))).isgoogleclick = true;
     if(GooglePlayConnection.CheckState()) {
       if(GooglePlayManager.IsLeaderboardsDataLoaded) {
-        int coincnt = (int)Single.inst.coinmng.gcoin;
-        SA_Singleton<GooglePlayManager>.instance.SubmitScoreById("YOUR_LEADERBOARD_ID", (long)coincnt);
+        int coincnt = Single.inst.coinmng.gcoin;
+        SA_Singleton<GooglePlayManager>.instance.SubmitScoreById("YOUR_LEADERBOARD_ID", coincnt);
       } else {
         SA_Singleton<GooglePlayManager>.instance.ShowLeaderBoardsUI();
       }

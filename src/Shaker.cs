@@ -20,25 +20,25 @@ public class Shaker : MonoBehaviour
   
   public virtual void shake ()
   {
-    int shakecnt = (int)gshakeval;
-    int reqshakeval = (int)greqshakeval;
+    int shakecnt = gshakeval;
+    int reqshakeval = greqshakeval;
     if(shakecnt < reqshakeval) return;
     int ifvib = UnityEngine.PlayerPrefs.GetInt("vibration", 1);
     if(ifvib != 0)  UnityEngine.Handheld.Vibrate();
     shakecnt -= reqshakeval;
     gshakeval = shakecnt;
-    Single.inst.gameui.updateshakeui((int)gshakeval, gmaxshakeval, (int)greqshakeval);
+    Single.inst.gameui.updateshakeui(gshakeval, gmaxshakeval, greqshakeval);
     ((PlayMakerFSM)GetComponent(typeof(PlayMakerFSM))).SendEvent("shake");
     galarmfsm.SendEvent("off");
   }
   
   public virtual void addshake ( int inval )
   {
-    int cnt = (int)gshakeval; 
+    int cnt = gshakeval; 
     cnt++;
     cnt = UnityEngine.Mathf.Min(cnt, gmaxshakeval);
     gshakeval = cnt;
-    Single.inst.gameui.updateshakeui((int)gshakeval, gmaxshakeval, (int)greqshakeval);
+    Single.inst.gameui.updateshakeui(gshakeval, gmaxshakeval, greqshakeval);
     if(cnt == gmaxshakeval)  galarmfsm.SendEvent("on");
   }
 }

@@ -62,7 +62,7 @@ public class SlotMachine : MonoBehaviour
       Single.inst.sound.playsound("win");
       break;
     case WINTYPE.winup:
-      winup((float)15);
+      winup(15f);
       Single.inst.sound.playsound("win");
       break;
     case WINTYPE.lose:
@@ -72,7 +72,7 @@ public class SlotMachine : MonoBehaviour
   }
 
   public virtual System.Collections.IEnumerator respin () {
-    yield return new WaitForSeconds((float)3);
+    yield return new WaitForSeconds(3f);
     if(gspinnum > 0)  spin();
   }
   
@@ -85,17 +85,17 @@ public class SlotMachine : MonoBehaviour
   
   public virtual void coinx2 ()
   {
-    Single.inst.suczone.coinx2((float)15);
+    Single.inst.suczone.coinx2(15f);
   }
   
   public virtual void damageup ()
   {
-    Single.inst.stage.damageup((float)15);
+    Single.inst.stage.damageup(15f);
   }
 
   public virtual void wallwin ()
   {
-    Single.inst.stage.wallup((float)15);
+    Single.inst.stage.wallup(15f);
   }
   
   public virtual void gencoinupwin ()

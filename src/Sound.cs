@@ -34,28 +34,28 @@ public class Sound : MonoBehaviour
     
     switch(inname) {
     case "click":
-      UnityEngine.AudioSource.PlayClipAtPoint(gsound[((int)0)], transform.position, 1f);
+      UnityEngine.AudioSource.PlayClipAtPoint(gsound[0], transform.position, 1f);
       break;
     case "levelup":
-      UnityEngine.AudioSource.PlayClipAtPoint(gsound[((int)1)], transform.position, 1f);
+      UnityEngine.AudioSource.PlayClipAtPoint(gsound[1], transform.position, 1f);
       break;
     case "throwcoin":
-      UnityEngine.AudioSource.PlayClipAtPoint(gsound[((int)2)], transform.position, 1f);
+      UnityEngine.AudioSource.PlayClipAtPoint(gsound[2], transform.position, 1f);
       break;
     case "win":
-      UnityEngine.AudioSource.PlayClipAtPoint(gsound[((int)3)], transform.position, 1f);
+      UnityEngine.AudioSource.PlayClipAtPoint(gsound[3], transform.position, 1f);
       break;
     case "take":
-      UnityEngine.AudioSource.PlayClipAtPoint(gsound[((int)4)], transform.position, 1f);
+      UnityEngine.AudioSource.PlayClipAtPoint(gsound[4], transform.position, 1f);
       break;
     case "prize":
-      UnityEngine.AudioSource.PlayClipAtPoint(gsound[((int)5)], transform.position, 1f);
+      UnityEngine.AudioSource.PlayClipAtPoint(gsound[5], transform.position, 1f);
       break;
     case "shake":
-      UnityEngine.AudioSource.PlayClipAtPoint(gsound[((int)6)], transform.position, 1f);
+      UnityEngine.AudioSource.PlayClipAtPoint(gsound[6], transform.position, 1f);
       break;
     case "prize2":
-      UnityEngine.AudioSource.PlayClipAtPoint(gsound[((int)7)], transform.position, 1f);
+      UnityEngine.AudioSource.PlayClipAtPoint(gsound[7], transform.position, 1f);
       break;
     }
   }

@@ -35,7 +35,7 @@ public class Stage : MonoBehaviour
   
   public virtual void ondialogquit ( CEvent e )
   {
-    ((global::UnionAssets.FLE.EventDispatcher)(e.dispatcher as AndroidDialog)).removeEventListener("complete", ondialogquit);
+    (e.dispatcher as AndroidDialog).removeEventListener("complete", ondialogquit);
     AndroidDialogResult result = (AndroidDialogResult)e.data;
 
     switch(result) {
@@ -61,7 +61,7 @@ public class Stage : MonoBehaviour
       return;
     }
     float time = 30f;
-    int coincnt = (int)Single.inst.coinmng.gcoin;
+    int coincnt = Single.inst.coinmng.gcoin;
     if(coincnt > 50) {
       gregencoinfsm.SendEvent("recheck");
       return;
