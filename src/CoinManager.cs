@@ -52,7 +52,7 @@ public partial class CoinManager : MonoBehaviour {
 		string strgametime = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("gametime", string.Empty);
 		if(strgametime.Length == 0)
 			return;
-		string[] inforce = strgametime.Split(new char[]{":"[0]});
+		string[] inforce = strgametime.Split(':');
 		if(inforce.Length == 0)
 			return;
 

@@ -92,7 +92,7 @@ public class LoadSaveData : MonoBehaviour {
 
     public virtual void loaddatagem()
     {
-        int tmpgemcount = new int();
+        int tmpgemcount = 0;
         string savestr = null;
         string argtemp = null;
         Vector3 tmppos = new Vector3();
@@ -128,7 +128,7 @@ public class LoadSaveData : MonoBehaviour {
 
     public virtual void loaddatastar()
     {
-        int tmpgemcount = new int();
+        int tmpgemcount = 0;
         string savestr = null;
         string argtemp = null;
         Vector3 tmppos = new Vector3();
@@ -201,7 +201,7 @@ public class LoadSaveData : MonoBehaviour {
 
     public virtual void loaddataegg()
     {
-        int tmpgemcount = new int();
+        int tmpgemcount = 0;
         string savestr = null;
         string argtemp = null;
         Vector3 tmppos = new Vector3();
@@ -242,7 +242,7 @@ public class LoadSaveData : MonoBehaviour {
 
     public virtual void loaddatacoin()
     {
-        int tmpgemcount = new int();
+        int tmpgemcount = 0;
         string savestr = null;
         string argtemp = null;
         Vector3 tmppos = new Vector3();
