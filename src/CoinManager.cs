@@ -52,8 +52,8 @@ public partial class CoinManager : MonoBehaviour {
 		string strgametime = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("gametime", string.Empty);
 		if(strgametime.Length == 0)
 			return;
-		string[] inforce = strgametime.Split(':');
-		if(inforce.Length == 0)
+		string[] timeary = strgametime.Split(':');
+		if(timeary.Length == 0)
 			return;
 
 		int igYear;
@@ -61,11 +61,11 @@ public partial class CoinManager : MonoBehaviour {
 		int igDay;
 		int igHour;
 		int igMinite;
-		igYear = int.Parse(inforce[0]);
-		igMonth = int.Parse(inforce[1]);
-		igDay = int.Parse(inforce[2]);
-		igHour = int.Parse(inforce[3]);
-		igMinite = int.Parse(inforce[4]);
+		igYear = int.Parse(timeary[0]);
+		igMonth = int.Parse(timeary[1]);
+		igDay = int.Parse(timeary[2]);
+		igHour = int.Parse(timeary[3]);
+		igMinite = int.Parse(timeary[4]);
 		System.DateTime dtNow = System.DateTime.Now;
 		
 		//Year 비교

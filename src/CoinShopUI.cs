@@ -16,7 +16,7 @@ public class CoinShopUI : MonoBehaviour {
 	}
 
 	public virtual void oncoinclick() {
-		string igname = UIButton.current.gameObject.name;
+		string inname = UIButton.current.gameObject.name;
 		int igstockgem = Single.inst.gemmng.ggem;
 		if(Single.inst.coinmng.gcoin >= Single.inst.coinmng.gmaxcoin)
 		{
@@ -24,7 +24,7 @@ public class CoinShopUI : MonoBehaviour {
 			return;
 		}
 
-		if(igname=="coin0")
+		if(inname=="coin0")
 		{
 			if(igstockgem >= 10)
 			{
@@ -35,7 +35,7 @@ public class CoinShopUI : MonoBehaviour {
 			{
 				Single.inst.confirmui.showok(Localization.Get("nogem"));
 			}
-		}else if(igname == "coin1")
+		}else if(inname == "coin1")
 		{
 			if(igstockgem >= 20)
 			{
@@ -46,7 +46,7 @@ public class CoinShopUI : MonoBehaviour {
 			{
 				Single.inst.confirmui.showok(Localization.Get("nogem"));
 			}
-		}else if(igname == "coin2")
+		}else if(inname == "coin2")
 		{
 			if(igstockgem >= 30)
 			{
@@ -57,7 +57,7 @@ public class CoinShopUI : MonoBehaviour {
 			{
 				Single.inst.confirmui.showok(Localization.Get("nogem"));
 			}
-		}else if(igname == "coin3")
+		}else if(inname == "coin3")
 		{
 			if(igstockgem >= 40)
 			{
@@ -68,7 +68,7 @@ public class CoinShopUI : MonoBehaviour {
 			{
 				Single.inst.confirmui.showok(Localization.Get("nogem"));
 			}
-		}else if(igname == "coin4")
+		}else if(inname == "coin4")
 		{
 			if(igstockgem >= 50)
 			{
@@ -79,7 +79,7 @@ public class CoinShopUI : MonoBehaviour {
 			{
 				Single.inst.confirmui.showok(Localization.Get("nogem"));
 			}
-		}else if(igname == "coin5")
+		}else if(inname == "coin5")
 		{
 			if(igstockgem >= 60)
 			{

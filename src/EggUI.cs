@@ -25,9 +25,9 @@ public partial class EggUI : MonoBehaviour {
 	}
 
 	public virtual GameObject getitem(string inname) {
-		foreach(GameObject instrg in gegggrpary)
+		foreach(GameObject ingrp in gegggrpary)
 		{
-			foreach(Transform intr in instrg.transform)
+			foreach(Transform intr in ingrp.transform)
 			{
 				if(intr.gameObject.name == inname)
 				{
@@ -65,9 +65,9 @@ public partial class EggUI : MonoBehaviour {
 	//Egg수량을 가져온다.
 	public virtual void updatecount() {
 
-		foreach(GameObject instrg in gegggrpary)
+		foreach(GameObject ingrp in gegggrpary)
 		{
-			foreach(Transform intr in instrg.transform)
+			foreach(Transform intr in ingrp.transform)
 			{
 				string inname = intr.gameObject.name;
 				if(inname.Contains("egg"))

@@ -141,9 +141,9 @@ public class GameUI : MonoBehaviour {
 
 	public virtual void addstarnotice( Vector3 inpos , int intype ) {
 
-		Vector3 wallpos = Camera.main.WorldToScreenPoint( inpos );
-		wallpos.z = 0;
-		Vector3 uipos = guicamera.ScreenToWorldPoint( wallpos );
+		Vector3 screenpos = Camera.main.WorldToScreenPoint( inpos );
+		screenpos.z = 0;
+		Vector3 uipos = guicamera.ScreenToWorldPoint( screenpos );
 
 		GameObject go = NGUITools.AddChild( gnoticeroot, gstarntprfary[intype] );
 		go.transform.position = uipos;
@@ -161,9 +161,9 @@ public class GameUI : MonoBehaviour {
 
 	public virtual void addcoinnotice( Vector3 inpos, int intype  ) {
 		
-		Vector3 wallpos = Camera.main.WorldToScreenPoint( inpos );
-		wallpos.z = 0;
-		Vector3 uipos = guicamera.ScreenToWorldPoint( wallpos );
+		Vector3 screenpos = Camera.main.WorldToScreenPoint( inpos );
+		screenpos.z = 0;
+		Vector3 uipos = guicamera.ScreenToWorldPoint( screenpos );
 		
 		GameObject go = NGUITools.AddChild( gnoticeroot, gcoinntprfary[intype] );
 		go.transform.position = uipos;
@@ -180,9 +180,9 @@ public class GameUI : MonoBehaviour {
 
 	public virtual void addeggnotice( Vector3 inpos ) {
 		
-		Vector3 wallpos = Camera.main.WorldToScreenPoint( inpos );
-		wallpos.z = 0;
-		Vector3 uipos = guicamera.ScreenToWorldPoint( wallpos );
+		Vector3 screenpos = Camera.main.WorldToScreenPoint( inpos );
+		screenpos.z = 0;
+		Vector3 uipos = guicamera.ScreenToWorldPoint( screenpos );
 		
 		GameObject go = NGUITools.AddChild( gnoticeroot, geggntprf );
 		
@@ -202,9 +202,9 @@ public class GameUI : MonoBehaviour {
 	public virtual void addgemnotice( Vector3 inpos ) {	
 
 
-		Vector3 wallpos = Camera.main.WorldToScreenPoint( inpos );
-		wallpos.z = 0;
-		Vector3 uipos = guicamera.ScreenToWorldPoint( wallpos );
+		Vector3 screenpos = Camera.main.WorldToScreenPoint( inpos );
+		screenpos.z = 0;
+		Vector3 uipos = guicamera.ScreenToWorldPoint( screenpos );
 		
 		GameObject go = NGUITools.AddChild( gnoticeroot, ggemntprf );
 		

@@ -128,7 +128,7 @@ public class LoadSaveData : MonoBehaviour {
 
     public virtual void loaddatastar()
     {
-        int tmpgemcount = 0;
+        int tmpcount = 0;
         string savestr = null;
         string argtemp = null;
         Vector3 tmppos = new Vector3();
@@ -137,8 +137,8 @@ public class LoadSaveData : MonoBehaviour {
 
         // Stars use three key families, and the loop order must pair each with its prefab slot:
         // red with 0, green with 1, blue with 2.
-        tmpgemcount = PlayerPrefs.GetInt("spawnstarredcount", 0);
-        for (int star = 0; star < tmpgemcount; star = star + 1)
+        tmpcount = PlayerPrefs.GetInt("spawnstarredcount", 0);
+        for (int star = 0; star < tmpcount; star = star + 1)
         {
             savestr = ("spawnstarred" + star);
             argtemp = PlayerPrefs.GetString(savestr);
@@ -157,8 +157,8 @@ public class LoadSaveData : MonoBehaviour {
             }
         }
 
-        tmpgemcount = PlayerPrefs.GetInt("spawnstargreencount", 0);
-        for (int star = 0; star < tmpgemcount; star = star + 1)
+        tmpcount = PlayerPrefs.GetInt("spawnstargreencount", 0);
+        for (int star = 0; star < tmpcount; star = star + 1)
         {
             savestr = ("spawnstargreen" + star);
             argtemp = PlayerPrefs.GetString(savestr);
@@ -177,8 +177,8 @@ public class LoadSaveData : MonoBehaviour {
             }
         }
 
-        tmpgemcount = PlayerPrefs.GetInt("spawnstarbluecount", 0);
-        for (int star = 0; star < tmpgemcount; star = star + 1)
+        tmpcount = PlayerPrefs.GetInt("spawnstarbluecount", 0);
+        for (int star = 0; star < tmpcount; star = star + 1)
         {
             savestr = ("spawnstarblue" + star);
             argtemp = PlayerPrefs.GetString(savestr);
@@ -201,7 +201,7 @@ public class LoadSaveData : MonoBehaviour {
 
     public virtual void loaddataegg()
     {
-        int tmpgemcount = 0;
+        int tmpcount = 0;
         string savestr = null;
         string argtemp = null;
         Vector3 tmppos = new Vector3();
@@ -215,8 +215,8 @@ public class LoadSaveData : MonoBehaviour {
             savestr = ("spawneggcount" + i);
             // Unlike the other counts this has no explicit default, and a missing key reads as 0,
             // so that egg index spawns nothing.
-            tmpgemcount = PlayerPrefs.GetInt(savestr);
-            for (int j = 0; j < tmpgemcount; j = j + 1)
+            tmpcount = PlayerPrefs.GetInt(savestr);
+            for (int j = 0; j < tmpcount; j = j + 1)
             {
                 // The key joins the egg index and the per-index counter with "_". For example
                 // index 3, item 4 gives "spawnegg3_4", which is the same shape saveegg writes.
@@ -242,7 +242,7 @@ public class LoadSaveData : MonoBehaviour {
 
     public virtual void loaddatacoin()
     {
-        int tmpgemcount = 0;
+        int tmpcount = 0;
         string savestr = null;
         string argtemp = null;
         Vector3 tmppos = new Vector3();
@@ -250,8 +250,8 @@ public class LoadSaveData : MonoBehaviour {
         GameObject tmpobj = null;
 
         // Coin prefab slots follow the key families: 0 plain, 1 big red, 2 big green, 3 big blue.
-        tmpgemcount = PlayerPrefs.GetInt("spawncoincount", 0);
-        for (int j = 0; j < tmpgemcount; j = j + 1)
+        tmpcount = PlayerPrefs.GetInt("spawncoincount", 0);
+        for (int j = 0; j < tmpcount; j = j + 1)
         {
             savestr = ("spawncoin" + j);
             argtemp = PlayerPrefs.GetString(savestr);
@@ -271,8 +271,8 @@ public class LoadSaveData : MonoBehaviour {
         }
 
 
-        tmpgemcount = PlayerPrefs.GetInt("spawncoinbigredcount", 0);
-        for (int j = 0; j < tmpgemcount; j = j + 1)
+        tmpcount = PlayerPrefs.GetInt("spawncoinbigredcount", 0);
+        for (int j = 0; j < tmpcount; j = j + 1)
         {
             savestr = ("spawncoinbigred" + j);
             argtemp = PlayerPrefs.GetString(savestr);
@@ -291,8 +291,8 @@ public class LoadSaveData : MonoBehaviour {
             }
         }
 
-        tmpgemcount = PlayerPrefs.GetInt("spawncoinbiggreencount", 0);
-        for (int j = 0; j < tmpgemcount; j = j + 1)
+        tmpcount = PlayerPrefs.GetInt("spawncoinbiggreencount", 0);
+        for (int j = 0; j < tmpcount; j = j + 1)
         {
             savestr = ("spawncoinbiggreen" + j);
             argtemp = PlayerPrefs.GetString(savestr);
@@ -311,8 +311,8 @@ public class LoadSaveData : MonoBehaviour {
             }
         }
 
-        tmpgemcount = PlayerPrefs.GetInt("spawncoinbigbluecount", 0);
-        for (int j = 0; j < tmpgemcount; j = j + 1)
+        tmpcount = PlayerPrefs.GetInt("spawncoinbigbluecount", 0);
+        for (int j = 0; j < tmpcount; j = j + 1)
         {
             savestr = ("spawncoinbigblue" + j);
             argtemp = PlayerPrefs.GetString(savestr);

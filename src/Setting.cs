@@ -22,8 +22,8 @@ public class Setting : MonoBehaviour
       gmusicobj.transform.Find("on").gameObject.SetActive(false);
       gmusicobj.transform.Find("off").gameObject.SetActive(true);
     }
-    int ifsoundon = UnityEngine.PlayerPrefs.GetInt("vibration", 1);
-    if(ifsoundon != 0) {
+    int ifvibeon = UnityEngine.PlayerPrefs.GetInt("vibration", 1);
+    if(ifvibeon != 0) {
       gsoundobj.transform.Find("on").gameObject.SetActive(true);
       gsoundobj.transform.Find("off").gameObject.SetActive(false);
     } else {

@@ -74,9 +74,9 @@ public class SucZone : MonoBehaviour
 
 	public virtual void coinx2( float inval)
 	{
-		int a = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("coinx2level", 0);
+		int level = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("coinx2level", 0);
 		// Extra time grows 2 per saved level: inval 10, level 3 adds 16.
-		gcoinx2fsm.FsmVariables.GetFsmFloat("uptime").Value += inval + a * 2f;
+		gcoinx2fsm.FsmVariables.GetFsmFloat("uptime").Value += inval + level * 2f;
 		// Sent after uptime is raised so the FSM sees the new time.
 		gcoinx2fsm.SendEvent("up");
 	}
