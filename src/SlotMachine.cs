@@ -123,7 +123,7 @@ public class SlotMachine : MonoBehaviour
   public virtual void onresult ( int inval )
   {
     gwintype = (WINTYPE)inval;
-    if(inval == 8) {
+    if(gwintype == WINTYPE.lose) {
       UnityScript.Lang.Array sa = new UnityScript.Lang.Array();
       for(int i=0; i<8; i++)
         sa.Push(i);
