@@ -1,11 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
 [System.Serializable]
 public class Language : MonoBehaviour
 {
-	/// <summary>
-	/// Has no behaviour of its own.
-	/// </summary>
 	public GameObject[] glanggrp;
 
 	// Use this for initialization
