@@ -3,8 +3,8 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Xunit;
 
-// One short test for each job in jobs.md, started where the player starts it.
-public class JobTests : GameTest
+// One short test for each thing the player does, started where the player starts it.
+public class PlayTests : GameTest
 {
 	[Fact]
 	public void Title_picks_the_device_language_and_quits_on_yes()
