@@ -218,12 +218,13 @@ public partial class EggUI : MonoBehaviour {
 		
 		//Egg : 갯수
 		int iggcnt = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(inname+"count", 0);
-		if(iggcnt != 0 && Single.inst.coinmng.gcoin >= Single.inst.coinmng.gmaxcoin)
+		if(iggcnt != 0)
 		{
-			Single.inst.confirmui.showok(Localization.Get("maxcoin"));
-		}
-		else if(iggcnt != 0)
-		{
+			if(Single.inst.coinmng.gcoin >= Single.inst.coinmng.gmaxcoin)
+			{
+				Single.inst.confirmui.showok(Localization.Get("maxcoin"));
+				return;
+			}
 			gselectobj = UIButton.current.gameObject;
 			Single.inst.confirmui.grunfun = sellegg;
 			string strcontent = Localization.Get("sellegg");
